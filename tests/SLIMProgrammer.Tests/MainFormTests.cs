@@ -140,9 +140,12 @@ namespace SLIMProgrammer.Tests
             module = new SLIMModule();
             module.Configuration = new byte[] { 22, 27 };
             Start();
+            bool waitFormUp = false;
+            Item("statusStrip", "tsslResults").TextChanged += delegate { waitFormUp = Application.OpenForms.OfType<WaitForm>().Any(); };
             Item("toolStrip", "tsbRead").PerformClick();
 
             Assert.Equal("Read Successful", Results);
+            Assert.True(waitFormUp);
             Assert.Equal(22, Radio.SelectedIndex);
             Assert.Equal(27, Siren.SelectedIndex);
             Assert.True(Item("toolStrip", "tsbRead").Enabled);
