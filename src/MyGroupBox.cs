@@ -35,8 +35,11 @@ namespace SLIMProgrammer
             textRect.X = textRect.X + 6;
             textRect.Width = tSize.Width;
             textRect.Height = tSize.Height;
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), textRect);
-            e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), textRect);
+            using (SolidBrush backBrush = new SolidBrush(this.BackColor), foreBrush = new SolidBrush(this.ForeColor))
+            {
+                e.Graphics.FillRectangle(backBrush, textRect);
+                e.Graphics.DrawString(this.Text, this.Font, foreBrush, textRect);
+            }
         }
     }
 }

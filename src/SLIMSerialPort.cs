@@ -67,6 +67,14 @@ namespace SLIMProgrammer
                             statusChanged(newStatus);
                         }
                     }
+                    else
+                    {
+                        newStatus = "Error Connecting to Module";
+                        if (statusChanged != null)
+                        {
+                            statusChanged(newStatus);
+                        }
+                    }
                 }
                 catch (Exception)
                 {
@@ -244,8 +252,8 @@ namespace SLIMProgrammer
 
                 if (evt.ClassPath.ClassName.Equals("__InstanceCreationEvent"))
                 {
-                    // Opens a port only if none is held and WMI reports the device status as "OK".
-                    if (spSLIM == null && mbo["Status"].Equals("OK"))
+                    // Opens a port only if none is open and WMI reports the device status as "OK".
+                    if ((spSLIM == null || !spSLIM.IsOpen) && mbo["Status"].Equals("OK"))
                     {
                         spSLIM = new SafeSerialPort((string)mbo["DeviceID"].ToString(), 115200, Parity.None, 8, StopBits.One);
                         spSLIM.Open();
@@ -253,6 +261,11 @@ namespace SLIMProgrammer
                         {
                             spSLIM.ReadTimeout = 100;
                             String newStatus = "Connected to Module on " + spSLIM.PortName;
+                            if (statusChanged != null) { statusChanged(newStatus); }
+                        }
+                        else
+                        {
+                            String newStatus = "Error Connecting to Module";
                             if (statusChanged != null) { statusChanged(newStatus); }
                         }
                     }

@@ -152,6 +152,17 @@ namespace SLIMProgrammer.Tests
         }
 
         [Fact]
+        public void WaitFormClosedAtOnceDoesNotStay()
+        {
+            // As when a transfer fails before the wait form's thread has made its window.
+            Waiter.Show();
+            Waiter.Close();
+            Thread.Sleep(1000);
+
+            Assert.Empty(Application.OpenForms.OfType<WaitForm>());
+        }
+
+        [Fact]
         public void WriteStoresChoicesInModule()
         {
             module = new SLIMModule();
