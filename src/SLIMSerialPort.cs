@@ -159,7 +159,7 @@ namespace SLIMProgrammer
             Buffer.BlockCopy(CBWParams, 0, bytes, 0, 13);
 
             Byte[] buff = new Byte[1088];
-            int i2, i3 = 0;
+            int bytesRead, received = 0;
             try
             {
                 spSLIM.DiscardInBuffer();
@@ -181,19 +181,19 @@ namespace SLIMProgrammer
                 for (int itrys = 0; itrys < 10; itrys++)
                 {
                     if (readSize <= 0) { break; }
-                    i2 = spSLIM.Read(buff, i3, readSize);
-                    if (i2 <= 0) { break; }
-                    i3 += i2;
-                    readSize -= i2;
+                    bytesRead = spSLIM.Read(buff, received, readSize);
+                    if (bytesRead <= 0) { break; }
+                    received += bytesRead;
+                    readSize -= bytesRead;
                 }
 
-                HandleDataReceived(buff, i3);
+                HandleDataReceived(buff, received);
             }
             catch (TimeoutException) 
             {
-                if (i3 > 0)
+                if (received > 0)
                 {
-                    HandleDataReceived(buff, i3);
+                    HandleDataReceived(buff, received);
                 }
                 else
                 {
@@ -290,7 +290,7 @@ namespace SLIMProgrammer
         /// </summary>
         private void HandleDataReceived(byte[] data, int length)
         {
-            int headerStart = 0;
+            int headerLength = 0;
             byte[] header = { 0x54, 0x53, 0x52, 0x54 };
             int i, j;
             for (i = 0; i < length - 4; i++)
@@ -301,15 +301,15 @@ namespace SLIMProgrammer
                     if (data[i + j] != header[j]) { match = false; break; }
                 }
                 
-                // headerStart becomes 13 only when a full header is found. Otherwise every
+                // headerLength becomes 13 only when a full header is found. Otherwise every
                 // received byte is treated as payload.
                 if (match && length - i >= 13)
                 {
-                    headerStart = 13;
-                    uint dSignature = BitConverter.ToUInt32(data, i + 4);
+                    headerLength = 13;
+                    uint dSequence = BitConverter.ToUInt32(data, i + 4);
                     uint dResidue = BitConverter.ToUInt32(data, i + 8);
 
-                    if (dSignature == CBWParams[1] && dResidue == 0 && data[i + 12] == 0)
+                    if (dSequence == CBWParams[1] && dResidue == 0 && data[i + 12] == 0)
                     {
                         if (CBWParams[3] == 0 || CBWParams[3] == 3)  // Read from
                         {
@@ -339,18 +339,18 @@ namespace SLIMProgrammer
             
             // Payload is raised only for destination 0 (configuration) or 3 (firmware). Write
             // replies carry no payload.
-            if (length - headerStart > 0)
+            if (length - headerLength > 0)
             {
                 if (CBWParams[3] == 0)  // Read from
                 {
-                    Byte[] newData = new Byte[length - headerStart];
+                    Byte[] newData = new Byte[length - headerLength];
                     if (i == 0) { Buffer.BlockCopy(data, 13, newData, 0, newData.Length); }
                     else { Buffer.BlockCopy(data, 0, newData, 0, newData.Length); }
                     if (configurationRead != null) { configurationRead(newData); }
                 }
                 else if (CBWParams[3] == 3) // Firmware Read from
                 {
-                    Byte[] newData = new Byte[length - headerStart];
+                    Byte[] newData = new Byte[length - headerLength];
                     if (i == 0) { Buffer.BlockCopy(data, 13, newData, 0, newData.Length); }
                     else { Buffer.BlockCopy(data, 0, newData, 0, newData.Length); }
                     if (firmwareRead != null) { firmwareRead(newData); }
