@@ -156,7 +156,7 @@ namespace SLIMProgrammer
             CBWParams[3] = dest;
             // Copies only 13 of the 16 bytes: the first value, the sequence number, the padded
             // length, and then only the low byte of dest.
-            Buffer.BlockCopy(CBWParams, 0, bytes, 0, 13);
+            Buffer.BlockCopy(CBWParams, 0, bytes, 0, bytes.Length);
 
             Byte[] buff = new Byte[1088];
             int bytesRead, received = 0;
@@ -164,7 +164,7 @@ namespace SLIMProgrammer
             {
                 spSLIM.DiscardInBuffer();
                 spSLIM.Write(bytes, 0, bytes.Length);
-                int readSize = 1088;
+                int readSize = buff.Length;
 
                 // Destinations 1 and 2 send the padded data and expect only a 13-byte reply. Any
                 // other destination sends the header alone and reads up to 1088 bytes.
@@ -255,7 +255,7 @@ namespace SLIMProgrammer
                     // Opens a port only if none is open and WMI reports the device status as "OK".
                     if ((spSLIM == null || !spSLIM.IsOpen) && mbo["Status"].Equals("OK"))
                     {
-                        spSLIM = new SafeSerialPort((string)mbo["DeviceID"].ToString(), 115200, Parity.None, 8, StopBits.One);
+                        spSLIM = new SafeSerialPort(mbo["DeviceID"].ToString(), 115200, Parity.None, 8, StopBits.One);
                         spSLIM.Open();
                         if (spSLIM.IsOpen)
                         {
