@@ -3,7 +3,7 @@ namespace SLIMProgrammer
 	public class AppLoader
 	{
 		/// <summary>
-		/// Windows Forms and Word interop need a single-threaded apartment.
+		/// Windows Forms needs a single-threaded apartment.
 		/// </summary>
 		[System.STAThreadAttribute()]
         private static void Main()
